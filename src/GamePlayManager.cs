@@ -75,6 +75,7 @@ public class GamePlayManager : MonoBehaviour {
 		currencyText.text = "$ " + PlayerPrefs.GetInt ("RespectEarned");
 		audio = GetComponent<AudioSource> ();
 		fpsController.SetCanControl (set: true);
+		StartCoroutine (ObjectivePanelDelay ());
 	}
 
 	// Update is called once per frame
