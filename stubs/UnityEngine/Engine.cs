@@ -33,6 +33,7 @@ namespace UnityEngine
 			frame++;
 			keysDown = keys;
 			Time.deltaTime = seconds * Time.timeScale;
+			now += Time.deltaTime;
 			SceneManager.Advance ();
 			foreach (MonoBehaviour b in Running ().Where (b => !b.awoken))
 			{
@@ -46,7 +47,6 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in Running ().Where (b => b.started && b.enabled))
 				Call (b, "Update", null);
-			now += Time.deltaTime;
 			foreach (Timer t in timers.Where (t => t.frame < frame && t.due <= now).ToList ())
 			{
 				timers.Remove (t);
