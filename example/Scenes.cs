@@ -80,8 +80,6 @@ public static class Scenes
 		game.fpsCanvas = Make ("Controls");
 		game.currencyText = Label ("Currency", game.fpsCanvas);
 		game.enemyCountText = Label ("EnemyCount", game.fpsCanvas);
-		game.changeCameraButton = Make ("ChangeCameraButton", game.fpsCanvas);
-		game.pauseButton = Make ("PauseButton", game.fpsCanvas);
 		game.steeringAssistanceButton = Make ("SteeringAssistanceButton", game.fpsCanvas, false);
 
 		game.pausePanel = Make ("PausePanel", null, false);
@@ -99,7 +97,6 @@ public static class Scenes
 		GameObject playerCar = Make ("PoliceCar");
 		playerCar.tag = "Player";
 		playerCar.AddComponent<BoxCollider> ();
-		playerCar.AddComponent<Rigidbody> ();
 		Make ("Siren", Make ("Lights", playerCar), false);
 		game.mainCamera = Make ("MainCamera").AddComponent<RCC_Camera> ();
 		game.mainCamera.playerCar = playerCar;
