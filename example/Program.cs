@@ -20,7 +20,7 @@ public static class Program
 		return "shown: " + string.Join (", ", screens.Where (s => s && s.activeInHierarchy).Select (s => s.name));
 	}
 
-	static string Objective (GamePlayManager game)
+	public static string Objective (GamePlayManager game)
 	{
 		return game.objectivePanel.transform.GetChild (1).GetComponent<UnityEngine.UI.Text> ().text;
 	}

@@ -1,16 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests : GameTest
 {
-	static string Objective (GamePlayManager game)
-	{
-		return game.objectivePanel.transform.GetChild (1).GetComponent<Text> ().text;
-	}
-
 	[Fact]
 	public void LevelStartShowsTheSelectedLevelAndItsObjectiveAfterThreeSeconds ()
 	{
@@ -24,7 +18,7 @@ public class LevelTests : GameTest
 
 		Steps (0.2f);
 		Assert.True (game.objectivePanel.activeSelf);
-		Assert.Equal ("Pull over those over speeding cars.", Objective (game));
+		Assert.Equal ("Pull over those over speeding cars.", Program.Objective (game));
 		Assert.Equal ("0/2", game.enemyCountText.text);
 		Assert.Equal (10, game.mainCamera.playerCar.transform.position.z);
 		game.ObjectiveOkayPressed ();
