@@ -51,6 +51,7 @@ public class CharacterSelection : MonoBehaviour
 
     public void ToggleLeft()
     {
+        buttonClickSound.SetActive(false);
         buttonClickSound.SetActive(true);
         characterList[index].SetActive(false);
 
@@ -62,7 +63,6 @@ public class CharacterSelection : MonoBehaviour
         }
 
         characterList[index].SetActive(true);
-        buttonClickSound.SetActive(false);
 
         if (index == 0)
         {
@@ -97,6 +97,7 @@ public class CharacterSelection : MonoBehaviour
     public void ToggleRight()
     {
 
+        buttonClickSound.SetActive(false);
         buttonClickSound.SetActive(true);
         characterList[index].SetActive(false);
 
@@ -108,7 +109,6 @@ public class CharacterSelection : MonoBehaviour
         }
 
         characterList[index].SetActive(true);
-        buttonClickSound.SetActive(false);
 
         if (index == 0)
         {

@@ -17,7 +17,7 @@ public class DamageManager : MonoBehaviour {
 
     void ApplyDamage(int damage)
     {
-        if (hp < 0)
+        if (hp <= 0)
         {
             return;
         }

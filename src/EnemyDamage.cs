@@ -27,7 +27,7 @@ public class EnemyDamage : MonoBehaviour
 
     void ApplyDamage(int damage)
     {
-        if (hp < 0)
+        if (hp <= 0)
             return;
 
         hp -= damage;

@@ -84,6 +84,8 @@ public class GamePlayManager : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			pausePanel.SetActive (value: true);
+			fpsCanvas.SetActive (value: false);
+			Time.timeScale = 0.0001f;
 		}
 	}
 

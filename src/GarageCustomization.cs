@@ -10,16 +10,22 @@ public class GarageCustomization : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // Any collider entering pauses the level timer, not just the player.
-        gpManager.LevelTimerDisabled();
-        customizationButton.SetActive(true);
+        // Only the player pauses the timer, so other cars passing through leave it running.
+        if (other.tag == "Player")
+        {
+            gpManager.LevelTimerDisabled();
+            customizationButton.SetActive(true);
+        }
     }
 
     private void OnTriggerExit(Collider other)
     {
-        gpManager.LevelTimerEnabled();
-        controls.SetActive(true);
-        customizationButton.SetActive(false);
+        if (other.tag == "Player")
+        {
+            gpManager.LevelTimerEnabled();
+            controls.SetActive(true);
+            customizationButton.SetActive(false);
+        }
     }
 
     /// <summary>

@@ -10,12 +10,15 @@ public class LevelLoadingTrigger : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        loadingCanvas.SetActive(true);
+        if (other.CompareTag("Player"))
+            loadingCanvas.SetActive(true);
     }
 
     private void OnTriggerExit(Collider other)
     {
-        // Loading starts only when the collider leaves the zone; entering just shows the canvas.
+        if (!other.CompareTag("Player"))
+            return;
+        // Loading starts only when the player leaves the zone; entering just shows the canvas.
         preloader.LoadSceneAsynchronously(1);
         manager.LevelLoad(levelNo);
     }

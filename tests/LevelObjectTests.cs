@@ -205,9 +205,9 @@ public class LevelObjectTests : GameTest
 		shop.controls = Make ("ShopControls", null, false);
 		shop.destination1 = Make ("Destination1", null, false);
 		shop.destination2 = Make ("Destination2", null, false);
-		Send (shop, "OnTriggerEnter", Hit ("Vehicle"));
+		Send (shop, "OnTriggerEnter", Hit ("Player"));
 		Assert.True (shop.customizationButton.activeSelf);
-		Send (shop, "OnTriggerExit", Hit ("Vehicle"));
+		Send (shop, "OnTriggerExit", Hit ("Player"));
 		Assert.Equal (new [] { "ShopControls" }, Active (shop.customizationButton, shop.controls));
 
 		shop.OnGaragePurchase ();

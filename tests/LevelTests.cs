@@ -45,7 +45,8 @@ public class LevelTests : GameTest
 		Assert.Equal (adsAsked, Log.Split ("no rewarded video").Length);
 
 		Engine.Step (0.1f, KeyCode.Escape);
-		Assert.True (game.pausePanel.activeSelf);
+		Assert.Equal (new [] { "PausePanel" }, Active (game.pausePanel, game.fpsCanvas));
+		Assert.Equal (0.0001f, Time.timeScale);
 		game.SettingsPanel ();
 		Assert.True (game.settingsPanel.activeSelf);
 		game.SettingsOkayPressed ();

@@ -89,7 +89,13 @@ public class MenuTests : GameTest
 		trigger.preloader = menus.loadingCanvas.GetComponent<PreLoader> ();
 		trigger.loadingCanvas = menus.loadingCanvas;
 		Collider car = Hit ("Player");
+		Collider traffic = Hit ("Untagged");
 
+		Send (trigger, "OnTriggerEnter", traffic);
+		Send (trigger, "OnTriggerExit", traffic);
+		Steps (0.4f);
+		Assert.False (menus.loadingCanvas.activeSelf);
+		Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
 		Send (trigger, "OnTriggerEnter", car);
 		Assert.True (menus.loadingCanvas.activeSelf);
 		Assert.Equal (0, PlayerPrefs.GetInt ("LevelSelected"));
