@@ -162,12 +162,12 @@ public class GamePlayManager : MonoBehaviour {
 	#endregion
 
 	#region SIRENS
-	bool toggler;
+	bool isSirenOn;
 	public void SirenToggle()
 	{
-		toggler = !toggler;
+		isSirenOn = !isSirenOn;
 		playerTransform = mainCamera.playerCar.transform;
-		if (toggler)
+		if (isSirenOn)
 		{
 			playerTransform.GetChild(0).GetChild (0).gameObject.SetActive (true);
 		}
@@ -183,7 +183,7 @@ public class GamePlayManager : MonoBehaviour {
 	{
 		fpsCanvas.SetActive (value: false);
 		objectivePanel.SetActive (value: true);
-		int randomNoOfAudio = UnityEngine.Random.Range (0, mySky.Length);
+		int randomSkyIndex = UnityEngine.Random.Range (0, mySky.Length);
 
 		#region LEVEL OBJECTIVES
 		if (PlayerPrefs.GetInt ("LevelSelected") == 0) 
@@ -238,7 +238,7 @@ public class GamePlayManager : MonoBehaviour {
 			totalEnemies = 4;
 		}
 		#endregion
-		RenderSettings.skybox = mySky [randomNoOfAudio];
+		RenderSettings.skybox = mySky [randomSkyIndex];
 		mainCamera.playerCar.transform.position = playerPos.position;
 		mainCamera.playerCar.transform.rotation = playerPos.rotation;
 		enemyCountText.text = enemyCounter + "/" + totalEnemies;
