@@ -35,7 +35,7 @@ public class EnemyDamage : MonoBehaviour
         if (healthFillImage.fillAmount >= 0f)
         {
             // The bar shows damage taken: each 20-point hit adds 0.2, so five hits fill it.
-            healthFillImage.fillAmount += (float)damage / 100f;
+            healthFillImage.fillAmount += damage / 100f;
         }
 
         // Smoke needs hp to land exactly on 20, which is the fourth hit with 100 hp and 20 damage

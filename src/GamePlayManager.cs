@@ -68,7 +68,7 @@ public class GamePlayManager : MonoBehaviour {
 		PlayerPrefs.GetInt ("RemoveAds", 0);
 		PlayerPrefs.SetInt ("BackToMain", 1);
 
-		objText = objectivePanel.transform.GetChild (1).transform.GetComponent<Text> ();
+		objText = objectivePanel.transform.GetChild (1).GetComponent<Text> ();
 
 		enemyCounter = 0;
 		previousXpLevel = PlayerPrefs.GetInt ("RespectEarned", 0);

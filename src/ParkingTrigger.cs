@@ -82,7 +82,7 @@ public class ParkingTrigger : MonoBehaviour {
 	{
 		if (other.transform.tag == "MainCamera")
 		{
-			purchasePanel.gameObject.SetActive (value: true);
+			purchasePanel.SetActive (value: true);
 			if (purchaseBoothNo == 1) 
 			{
 				price = 10000;
@@ -126,7 +126,7 @@ public class ParkingTrigger : MonoBehaviour {
 
 	public void ClosePurchasePanel()
 	{
-		purchasePanel.gameObject.SetActive (value: false);
+		purchasePanel.SetActive (value: false);
 		btn1.SetActive (value: false);
 		btn2.SetActive (value: false);
 		btn3.SetActive (value: false);
